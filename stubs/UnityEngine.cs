@@ -144,12 +144,13 @@ public static class Engine
         }
     }
 
-    //Start, Update, coroutines, triggers, scene load
+    //Start, FixedUpdate and Update (one physics step a frame), coroutines, triggers, scene load
     public static void Step()
     {
         Start();
         foreach(MonoBehaviour script in Live<MonoBehaviour>())
         {
+            script.Send("FixedUpdate");
             script.Send("Update");
         }
 

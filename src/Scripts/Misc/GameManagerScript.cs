@@ -28,7 +28,7 @@ public class GameManagerScript : MonoBehaviour
         timerText = timerTextObject.GetComponent<TextMeshProUGUI>();
     }
 
-    void Update()
+    void FixedUpdate()
     {
         timer -= Time.deltaTime;
         timerText.text = Mathf.RoundToInt(timer).ToString();

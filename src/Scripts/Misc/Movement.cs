@@ -22,7 +22,7 @@ public class Movement : MonoBehaviour
     }
 
     
-    void Update()
+    void FixedUpdate()
     {
         velocity.x = Input.GetAxisRaw("Horizontal") * speed * Time.deltaTime;
         velocity.y = Input.GetAxisRaw("Vertical") * speed * Time.deltaTime;
