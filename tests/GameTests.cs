@@ -4,9 +4,9 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 //one class: the engine's state is static
-public class JobTests
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         Application.quit = false;
         Program.Load();
